@@ -1,0 +1,11 @@
+namespace RAntSystem.TSP
+{
+    class RAntTspGraphPath:RAntAbstractGraphPath
+    {
+       public RAntTspGraphPath(int Size)
+            : base(Size)
+        {
+
+        }
+    }
+}

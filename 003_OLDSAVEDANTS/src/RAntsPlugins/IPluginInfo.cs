@@ -1,0 +1,12 @@
+using RAntsPluginInterface.RAntSystem;
+
+namespace RAntsPluginInterface
+{
+    public interface IPluginInfo
+    {
+        string Name { get; }
+
+        RAntAbstractColonyCluster GetCluster();
+
+    }
+}
