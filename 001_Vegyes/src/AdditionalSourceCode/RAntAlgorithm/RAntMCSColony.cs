@@ -1,8 +1,6 @@
 using System;
 using RAntSystem;
 using RAntCommon;
-using RAntKord;
-using RAntPreprocessor;
 
 namespace RAntSystem.MCS
 {
