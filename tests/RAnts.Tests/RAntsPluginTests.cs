@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Threading;
+using RAntGUI;
 using RAntsMWVCPPlugin;
 using RAntsPluginInterface.RAntSystem;
 using Xunit;
@@ -7,7 +9,7 @@ using Xunit;
 namespace RAnts.Tests
 {
     /// <summary>
-    /// plug-in side: the plug-ins and the RAntsPluginInterface.RAntSystem classes
+    /// plug-in side: RAntPluginHolder, the three plug-ins and the RAntsPluginInterface.RAntSystem classes
     /// </summary>
     public class RAntsPluginTests
     {
@@ -33,6 +35,49 @@ namespace RAnts.Tests
             return Cluster;
         }
 
+        private static void AssertTour(RAntAbstractColonyCluster Cluster)
+        {
+            RAntAbstractColony Colony = Cluster.GetColony(Cluster.BestColony);
+            RAntAbstractGraphPath Path = Colony.BestPath;
+            Kord[] Positions = Colony.GetVisualisation().GetPath();
+            bool[] Visited = new bool[Positions.Length];
+            double Length = 0;
+            for (int i = 0; i < Path.CurrentStep; i++)
+            {
+                Visited[Path.GetElement(i)] = true;
+                Length += Kord.Distance(Positions[Path.GetElement(i)], Positions[Path.GetElement((i + 1) % Path.CurrentStep)]);
+            }
+            Assert.All(Visited, Assert.True);
+            Assert.Equal(Length, Cluster.BestPathValue, 9);
+        }
+
+        private static void AssertSamePath(RAntAbstractGraphPath Expected, RAntAbstractGraphPath Actual)
+        {
+            Assert.Equal(Expected.CurrentStep, Actual.CurrentStep);
+            for (int i = 0; i < Expected.CurrentStep; i++)
+                Assert.Equal(Expected.GetElement(i), Actual.GetElement(i));
+        }
+
+        [Fact]
+        public void HolderLoadsThePluginsOfThePluginsFolder()
+        {
+            string Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string Plugins = Path.Combine(Folder, "Plugins");
+            Directory.CreateDirectory(Plugins);
+            foreach (string f in new[] { "RAntsMWVCPPlugin.dll", "RAntsTSPPlugin.dll", "RAntsPluginTSP.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Plugins, f));
+            RAntPluginHolder Holder = new RAntPluginHolder(10);
+
+            Holder.LoadPluginsFromDirectory(Folder);
+
+            Assert.Equal(2, Holder.MaxIndex);
+            Assert.Equal(new[] { "MWVCPPlugin", "TSPPlugin" }, new[] { Holder.GetName(0), Holder.GetName(1) });
+            Assert.NotNull(Holder.GetCluster("TSPPlugin"));
+            Assert.NotNull(Holder.GetCluster(0));
+            Assert.Null(Holder.GetCluster("NoSuchPlugin"));
+            Directory.Delete(Folder, true);
+        }
+
         [Fact]
         public void MwvcpPluginCoversEveryEdgeAtTheCostOfItsNodes()
         {
@@ -56,6 +101,72 @@ namespace RAnts.Tests
         }
 
         [Fact]
+        public void TspPluginFindsAClosedTourThroughEveryNode()
+        {
+            AssertTour(Run(new RAntsTSPPlugin.PluginInfo().GetCluster(), 30));
+        }
+
+        [Fact]
+        public void OlderPluginTspAddedByHandFindsAClosedTourThroughEveryNode()
+        {
+            RAntPluginHolder Holder = new RAntPluginHolder(10);
+            RAntsPluginTSP.PluginInfo Info = new RAntsPluginTSP.PluginInfo();
+            Holder.AddPlugin(new RAntPlugin(Info.Name, Info));
+
+            AssertTour(Run(Holder.GetCluster("PluginTSP"), 30));
+        }
+
+        private static void SetValues(RAntAbstractColonyCluster Cluster, double[] Values)
+        {
+            Cluster.ResetBestPath();
+            for (int i = 0; i < Values.Length; i++)
+                Cluster.GetColony(i).BestPathValue = Values[i];
+        }
+
+        private static double[] Exchange(RAntAbstractColonyCluster Cluster, RAntAbstractColonyCluster.RNetworkTopologies Topology)
+        {
+            SetValues(Cluster, new double[] { 5, 2, 7, 3, 9 });
+            Cluster.Topology = Topology;
+            Cluster.InformationExchange();
+            double[] Values = new double[Cluster.NumberOfColonies];
+            for (int i = 0; i < Values.Length; i++)
+                Values[i] = Cluster.GetColony(i).BestPathValue;
+            return Values;
+        }
+
+        [Fact]
+        public void InformationExchangeFollowsTheTopologyAndSavesClusterSteps()
+        {
+            RAntAbstractColonyCluster Cluster = new RAntsTSPPlugin.PluginInfo().GetCluster();
+            Cluster.NumberOfColonies = 5;
+            Run(Cluster, 5);
+            RAntAbstractGraphPath Best = new RAntAbstractGraphPath();
+            Best.Copy(Cluster.GetColony(1).BestPath);
+
+            Assert.Equal(new double[] { 5, 2, 7, 3, 9 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.ReplaceWorst));
+            AssertSamePath(Best, Cluster.GetColony(4).BestPath);
+            Assert.Equal(new double[] { 2, 2, 2, 2, 2 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.FullyConnected));
+            for (int i = 0; i < Cluster.NumberOfColonies; i++)
+                AssertSamePath(Best, Cluster.GetColony(i).BestPath);
+            Assert.Equal(new double[] { 2, 2, 3, 3, 2 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.Ring));
+            Assert.Equal(new double[] { 2, 7, 3, 9, 5 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.RingSwich));
+            Assert.Equal(new double[] { 5, 2, 7, 3, 9 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.ParallelIndependentRuns));
+
+            string Base = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string Folder = Base + "\\" + Cluster.Name + "\\";
+            Cluster.SaveResults(Base);
+            string[] Steps = File.ReadAllLines(Folder + "TestClusterSteps.txt");
+            Assert.Equal(5, Steps.Length);
+            Assert.Equal("1 2", Steps[0]);
+            Assert.Contains("correction Best: 2  Index:1", File.ReadAllText(Folder + "rezultati.txt"));
+            File.Delete(Folder + "rezultati.txt");
+            File.Delete(Folder + "TestClusterSteps.txt");
+            for (int i = 0; i < Cluster.NumberOfColonies; i++)
+                File.Delete(Folder + "Test" + i + ".txt");
+            Directory.Delete(Folder);
+        }
+
+        [Fact]
         public void CorrectionDataLosesSuspicionEachTimeItIsAsked()
         {
             RAntAbstractCorrectionData Plugin = new RAntMWVCPCorrectionData(3);
@@ -75,5 +186,26 @@ namespace RAnts.Tests
             Assert.Equal(0.9, Program.GetSuspicion(1), 9);
         }
 
+        [Fact]
+        public void EdgesIntersectOnlyWhenTheyCross()
+        {
+            Edge Diagonal = new Edge(0, 0, 1, 1);
+
+            Assert.True(Diagonal.Intersect(new Edge(0, 1, 1, 0)));
+            Assert.False(Diagonal.Intersect(new Edge(2, 2, 3, 3)));
+            Assert.False(Diagonal.Intersect(new Edge(1, 0, 0.6, 0.4)));
+        }
+
+        [Fact]
+        public void GraphPathGrowsPastItsFirstSize()
+        {
+            RAntAbstractGraphPath Path = new RAntAbstractGraphPath(2);
+
+            for (int i = 0; i < 60; i++)
+                Path.AddPoint(i);
+
+            Assert.Equal(60, Path.CurrentStep);
+            Assert.Equal(59, Path.GetElement(59));
+        }
     }
 }

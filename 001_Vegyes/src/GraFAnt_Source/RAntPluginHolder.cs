@@ -50,7 +50,7 @@ namespace RAntGUI
 		public void LoadPluginsFromDirectory(string Directory)
 		{
 			string CurDir = System.IO.Directory.GetCurrentDirectory();
-			string PluginDir = Directory + @"\Plugins";
+			string PluginDir = Path.Combine(Directory, "Plugins");
 
 			System.IO.Directory.SetCurrentDirectory(PluginDir);
 			
@@ -59,7 +59,7 @@ namespace RAntGUI
 			//along all files suche nach Plugins:
 			DirectoryInfo pluginDirInfo = new DirectoryInfo(PluginDir);
 
-			FileInfo[] pluginDirFiles = pluginDirInfo.GetFiles("RAnts*Plugin.Dll");
+			FileInfo[] pluginDirFiles = pluginDirInfo.GetFiles("RAnts*Plugin.dll");
 			
 			ObjectHandle Handle;
 
