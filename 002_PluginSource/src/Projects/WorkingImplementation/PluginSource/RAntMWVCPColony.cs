@@ -77,6 +77,19 @@ namespace RAntsMWVCPPlugin
         }
 
         /// <summary>
+        /// number of edges left uncovered when the node at Index is taken out of Path
+        /// </summary>
+        private int UnCoveredWithout(RAntMWVCPGraphPath Path, RAntMWVCPGraphPath tPath, int Index)
+        {
+            tPath.Reset();
+            tPath.ClearCovered();
+            for (int j = 0; j < Path.CurrentStep; j++)
+                if (Index != j)
+                    tPath.AddPoint(Path.GetElement(j));
+            return tPath.NumberOfUnCovered();
+        }
+
+        /// <summary>
         /// lowers the pheromone of the node whose cost is highest for the edges only it covers
         /// </summary>
         private void DestroyMaxResidue(RAntMWVCPGraphPath Path, double Koef)
@@ -89,12 +102,7 @@ namespace RAntsMWVCPPlugin
             int tDestroyedNode = 0;
             for (int i = 0; i < Path.CurrentStep; i++)
             {
-                tPath.Reset();
-                tPath.ClearCovered();
-                for (int j = 0; j < Path.CurrentStep; j++)
-                    if (i != j)
-                        tPath.AddPoint(Path.GetElement(j));
-                uaValue = tPath.NumberOfUnCovered();
+                uaValue = UnCoveredWithout(Path, tPath, i);
                 tNodeValue = ((RAntMWVCPVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue != 0.0)
                     uaValue *= (tNodeValue / uaValue);
@@ -124,12 +132,7 @@ namespace RAntsMWVCPPlugin
             double[] Qualities = new double[mGraph.Size];
             for (int i = 0; i < Path.CurrentStep; i++)
             {
-                tPath.Reset();
-                tPath.ClearCovered();
-                for (int j = 0; j < Path.CurrentStep; j++)
-                    if (i != j)
-                        tPath.AddPoint(Path.GetElement(j));
-                uaValue = tPath.NumberOfUnCovered();
+                uaValue = UnCoveredWithout(Path, tPath, i);
                 Residue = ((RAntMWVCPVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue > 0.0)
                     uaValue = Residue / uaValue;
