@@ -779,6 +779,7 @@ namespace RAntGUI
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
             this.exitToolStripMenuItem.Text = "Exit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // editToolStripMenuItem
             // 
@@ -1072,13 +1073,22 @@ namespace RAntGUI
 
         private void textBoxActiveViewColony2_TextChanged(object sender, EventArgs e)
         {
-
+            try
+            {
+                SetActiveColony(Convert.ToInt16(textBoxActiveViewColony2.Text));
+            }
+            catch (Exception ex) { }
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             About ballogFiDialog = new About();
             ballogFiDialog.ShowDialog();
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
         }
 
         private void buttonRefreshScreen_Click(object sender, EventArgs e)
