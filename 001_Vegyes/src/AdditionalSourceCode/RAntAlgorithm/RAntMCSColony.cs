@@ -36,8 +36,8 @@ namespace RAntSystem.MCS
             mGraph = new RAntMCSGraph(1);
             mGraph.CreateFromKordList(mVisualiser.GetPath());
             SetGraph(mGraph);
-            mBestPath = new RAntAbstractGraphPath(mVisualiser.Size);
-            mBestIterationPath = new RAntAbstractGraphPath(mVisualiser.Size);
+            mBestPath = new RAntMCSGraphPath(mVisualiser.Size);
+            mBestIterationPath = new RAntMCSGraphPath(mVisualiser.Size);
             BestIterationPathValue = double.MaxValue;
             BestPathValue = double.MaxValue;
             for (int i = 0; i < mVisualiser.Size; i++)
