@@ -12,6 +12,7 @@ namespace RAntSystem
         protected double[] mFreeGraphNodesPosibility;
         protected int mNumberOfFreeNodes;
         protected int BestIndex;
+        private Random mRand = new Random();
 
         protected RAntAbstractGraphPath mPath;
         protected RAntAbstractGraph mGraph;
@@ -33,8 +34,7 @@ namespace RAntSystem
             mPath.GetCurrentElement();
             CalculatePosibilities(mPath.GetCurrentElement());
             BestIndex = mFreeGraphNodes[0];
-            Random rand = new Random();
-            double value = rand.NextDouble();
+            double value = mRand.NextDouble();
             BestIndex = mNumberOfFreeNodes - 1;
             for (int buf = 0; buf < mNumberOfFreeNodes; buf++)
             {
@@ -113,8 +113,7 @@ namespace RAntSystem
 
         public virtual int GetNextStep()
         {
-            Random rand = new Random();
-            double value = rand.NextDouble();
+            double value = mRand.NextDouble();
             if (value < mParams.Exploration)
             {
                 return GetNextStepExploration();

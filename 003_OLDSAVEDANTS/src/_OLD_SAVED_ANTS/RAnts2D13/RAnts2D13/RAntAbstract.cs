@@ -12,6 +12,7 @@ namespace RAntsPluginInterface.RAntSystem
         protected int mNumberOfFreeNodes;
         protected int BestIndex;
         protected RAntAbstractGraphPath mPath;
+        private Random mRand = new Random();
 
         //abstract functions to implement
         public abstract void CalculatePosibilities(int TestIndex);
@@ -73,8 +74,7 @@ namespace RAntsPluginInterface.RAntSystem
         /// <returns></returns>
         public virtual int GetNextStep()
         {
-            Random RandValue = new Random();
-            double Control = RandValue.NextDouble();
+            double Control = mRand.NextDouble();
             if (Control < mParams.Exploration)
                 return GetNextStepExploration();
             else
@@ -90,8 +90,7 @@ namespace RAntsPluginInterface.RAntSystem
             CalculatePosibilities(mPath.GetCurrentElement());
             //find next
             BestIndex = mFreeGraphNodes[0];
-            Random RandValue = new Random();
-            double Control = RandValue.NextDouble();
+            double Control = mRand.NextDouble();
             BestIndex = mNumberOfFreeNodes - 1;
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
