@@ -116,6 +116,36 @@ namespace RAnts.Tests
             AssertTour(Run(Holder.GetCluster("PluginTSP"), 30));
         }
 
+        private static void AssertLongestEdgeCut(RAntAbstractColony Colony, RAntAbstractGraph Graph, Action<RAntAbstractGraphPath> DestroyLongEdges)
+        {
+            // a path of 7 nodes: its edge 0-1 is the longest, its edge 2-3 the shortest
+            double[] Lengths = { 10, 5, 1, 4.5, 5.5, 4, 5 };
+            RAntAbstractGraphPath Path = new RAntAbstractGraphPath();
+            Graph.ResetTau(1);
+            for (int i = 0; i < Lengths.Length; i++)
+            {
+                Graph.setDelta(i, (i + 1) % Lengths.Length, Lengths[i]);
+                Path.AddPoint(i);
+            }
+            Colony.SetGraph(Graph);
+            Colony.SetBestGraphPath(Path);
+
+            for (int n = 0; n < 100 && Graph.getTau(0, 1) == 1; n++)
+                DestroyLongEdges(Colony.BestPath);
+
+            Assert.Equal(0.01, Graph.getTau(0, 1), 9);
+            Assert.Equal(1, Graph.getTau(2, 3));
+        }
+
+        [Fact]
+        public void LongEdgeCorrectionCutsTheLongestEdgeOfTheBestPath()
+        {
+            RAntsPluginTSP.RAntTspColony Older = new RAntsPluginTSP.RAntTspColony(1);
+            AssertLongestEdgeCut(Older, new RAntsPluginTSP.RAntTspGraph(7), P => Older.DestroyLongEdges(P, 0.01));
+            RAntsTSPPlugin.RAntTspColony Newer = new RAntsTSPPlugin.RAntTspColony(1);
+            AssertLongestEdgeCut(Newer, new RAntsTSPPlugin.RAntTspGraph(7), P => Newer.DestroyLongEdges(P, 0.01));
+        }
+
         private static void SetValues(RAntAbstractColonyCluster Cluster, double[] Values)
         {
             Cluster.ResetBestPath();

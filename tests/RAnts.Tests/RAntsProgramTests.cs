@@ -221,6 +221,29 @@ namespace RAnts.Tests
         }
 
         [Fact]
+        public void LongEdgeCorrectionCutsTheLongestEdgeOfTheBestPath()
+        {
+            // a path of 7 nodes: its edge 0-1 is the longest, its edge 2-3 the shortest
+            double[] Lengths = { 10, 5, 1, 4.5, 5.5, 4, 5 };
+            RAntTspGraph Graph = new RAntTspGraph(7);
+            RAntTspColony Colony = new RAntTspColony(1);
+            Graph.ResetTau(1);
+            Colony.SetGraph(Graph);
+            RAntAbstractGraphPath Path = BestPath(Colony);
+            for (int i = 0; i < Lengths.Length; i++)
+            {
+                Graph.setDelta(i, (i + 1) % Lengths.Length, Lengths[i]);
+                Path.AddPoint(i);
+            }
+
+            for (int n = 0; n < 100 && Graph.getTau(0, 1) == 1; n++)
+                Colony.DestroyLongEdges(Path, 0.01);
+
+            Assert.Equal(0.01, Graph.getTau(0, 1), 9);
+            Assert.Equal(1, Graph.getTau(2, 3));
+        }
+
+        [Fact]
         public void UseMinMaxClampsPheromone()
         {
             RAntTspGraph Tsp = new RAntTspGraph(1);

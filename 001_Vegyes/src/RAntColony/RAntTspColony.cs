@@ -129,7 +129,7 @@ namespace RAntSystem.TSP
             {
                 for (int index2 = 0; index2 < DestroyPath.CurrentStep; index2++)
                 {
-                    if (DeltaList[index1] < DeltaList[index2])
+                    if (DeltaList[index1] > DeltaList[index2])
                     {
                         index1A = List[index2];
                         List[index2] = List[index1];

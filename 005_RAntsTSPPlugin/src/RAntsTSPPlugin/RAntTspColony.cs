@@ -154,7 +154,7 @@ namespace RAntsTSPPlugin
 			{
 				for (int j=0;j<DestroyPath.CurrentStep;j++)
 				{
-					if (D[i]<D[j])
+					if (D[i]>D[j])
 					{
 						Temp=Order[j];
 						Order[j]=Order[i];

@@ -148,7 +148,7 @@ namespace RAntsPluginTSP
             {
                 for (int j = 0; j < DestroyPath.CurrentStep; j++)
                 {
-                    if (tmpDelta[i] < tmpDelta[j])
+                    if (tmpDelta[i] > tmpDelta[j])
                     {
                         tmp = tmpIndex[j];
                         tmpIndex[j] = tmpIndex[i];
