@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using RAntGUI;
 using RAntsMWVCPPlugin;
@@ -114,6 +115,38 @@ namespace RAnts.Tests
             Holder.AddPlugin(new RAntPlugin(Info.Name, Info));
 
             AssertTour(Run(Holder.GetCluster("PluginTSP"), 30));
+        }
+
+        [Fact]
+        public void OptimalCoverSearchFindsTheCheapestCover()
+        {
+            RAntMWVCPVisualiseGraph Graph = new RAntMWVCPVisualiseGraph(12);
+            Graph.InitRandom();
+            Graph.CreateGraph();
+            bool[,] Edges = new bool[Graph.Size, Graph.Size];
+            double Cheapest = double.MaxValue;
+            for (int Set = 0; Set < 1 << Graph.Size; Set++)
+            {
+                double Cost = 0;
+                bool Covers = true;
+                for (int i = 0; i < Graph.Size; i++)
+                {
+                    if ((Set >> i & 1) == 1)
+                        Cost += Graph.GetNodeValue(i);
+                    for (int j = 0; j < Graph.Size; j++)
+                    {
+                        Edges[i, j] = Graph.GetConnection(i, j);
+                        if (Edges[i, j] && i != j && (Set >> i & 1) == 0 && (Set >> j & 1) == 0)
+                            Covers = false;
+                    }
+                }
+                if (Covers)
+                    Cheapest = Math.Min(Cheapest, Cost);
+            }
+
+            Graph.CalculateOptimalPath(0, Edges, Graph.NumberOfEdges, 0);
+
+            Assert.Equal(Cheapest, typeof(RAntMWVCPVisualiseGraph).GetField("BestValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Graph));
         }
 
         private static void AssertLongestEdgeCut(RAntAbstractColony Colony, RAntAbstractGraph Graph, Action<RAntAbstractGraphPath> DestroyLongEdges)

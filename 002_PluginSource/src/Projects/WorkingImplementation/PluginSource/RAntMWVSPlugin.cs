@@ -43,6 +43,7 @@ namespace RAntsMWVCPPlugin
         {
             NodeValues = new int[Size];
             Connections = new bool[Size, Size];
+            BestValue = Double.MaxValue;
         }
         public void CreateGraph()
         {
@@ -310,8 +311,6 @@ namespace RAntsMWVCPPlugin
             double PoleNodeSum;
 
 
-            if (startIndex >= Size)
-                return;
             if (Sum > BestValue)
                 return;
 
@@ -322,6 +321,8 @@ namespace RAntsMWVCPPlugin
 
                 return;
             }
+            if (startIndex >= Size)
+                return;
             // Mo${zcaron}nost 1 - pole nen${iacute} pokryta
             {
                 PoleNodeCover = new bool[Size, Size];
