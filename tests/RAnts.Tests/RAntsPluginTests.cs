@@ -206,7 +206,7 @@ namespace RAnts.Tests
             RAntAbstractGraphPath Best = new RAntAbstractGraphPath();
             Best.Copy(Cluster.GetColony(1).BestPath);
 
-            Assert.Equal(new double[] { 5, 2, 7, 3, 9 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.ReplaceWorst));
+            Assert.Equal(new double[] { 5, 2, 7, 3, 2 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.ReplaceWorst));
             AssertSamePath(Best, Cluster.GetColony(4).BestPath);
             Assert.Equal(new double[] { 2, 2, 2, 2, 2 }, Exchange(Cluster, RAntAbstractColonyCluster.RNetworkTopologies.FullyConnected));
             for (int i = 0; i < Cluster.NumberOfColonies; i++)

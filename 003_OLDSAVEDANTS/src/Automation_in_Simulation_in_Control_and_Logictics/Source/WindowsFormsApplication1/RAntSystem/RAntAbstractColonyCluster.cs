@@ -572,6 +572,7 @@ namespace RAntsPluginInterface.RAntSystem
             GetBestPath();
 
             mColonies[mWorstColony].SetBestGraphPath(mBestPath);
+            mColonies[mWorstColony].BestPathValue = mBestPathValue;
         }
 
         protected void InformationExchageRing()
