@@ -50,6 +50,7 @@ namespace RAnts.Tests
             }
             Assert.All(Visited, Assert.True);
             Assert.Equal(Length, Cluster.BestPathValue, 9);
+            Assert.Equal(Length, Path.Value, 9);
         }
 
         private static void AssertSamePath(RAntAbstractGraphPath Expected, RAntAbstractGraphPath Actual)

@@ -61,6 +61,7 @@ namespace RAnts.Tests
             }
             Assert.All(Visited, Assert.True);
             Assert.Equal(Length, Colony.BestPathValue, 9);
+            Assert.Equal(Length, Path.Value, 9);
         }
 
         [Fact]

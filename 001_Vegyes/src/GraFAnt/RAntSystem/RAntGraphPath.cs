@@ -88,6 +88,7 @@ namespace RAntSystem
                 mPath[i] = New.mPath[i];
              }
             CurrentStep = New.CurrentStep;
+            mValue = New.mValue;
         }
 
         public virtual int[] GetElements()

@@ -124,6 +124,7 @@ namespace RAntsPluginInterface.RAntSystem
                 mPath[i] = New.mPath[i];
             }
             CurrentStep = New.CurrentStep;
+            mValue = New.mValue;
         }
 
         /// <summary>
