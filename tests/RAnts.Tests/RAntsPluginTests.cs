@@ -180,6 +180,26 @@ namespace RAnts.Tests
             AssertLongestEdgeCut(Newer, new RAntsTSPPlugin.RAntTspGraph(7), P => Newer.DestroyLongEdges(P, 0.01));
         }
 
+        [Fact]
+        public void RankBasedUpdateRewardsTheBestAnt()
+        {
+            RAntAbstractColonyCluster Cluster = new RAntsTSPPlugin.PluginInfo().GetCluster();
+            Cluster.Initialize(0);
+            RAntAbstractColony Colony = Cluster.GetColony(0);
+            Colony.UsePeheromoneCorrection = false;
+            Colony.CalculationInfo.RankBased = true;
+            Colony.CalculationInfo.RankBasedMax = 1;
+            Colony.CalculationInfo.ElitismType = RAntCalculationInfo.RAntElitistType.NoElitism;
+            Colony.Params.EvaporationLocal = 1;
+
+            Colony.Iterate();
+
+            RAntAbstractGraph Graph = (RAntAbstractGraph)typeof(RAntAbstractColony).GetField("mGraph", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Colony);
+            RAntAbstractGraphPath Best = Colony.BestPath;
+            for (int i = 0; i < Best.CurrentStep; i++)
+                Assert.Equal(1 / Colony.BestPathValue, Graph.getTau(Best.GetElement(i), Best.GetElement((i + 1) % Best.CurrentStep)), 9);
+        }
+
         private static void SetValues(RAntAbstractColonyCluster Cluster, double[] Values)
         {
             Cluster.ResetBestPath();

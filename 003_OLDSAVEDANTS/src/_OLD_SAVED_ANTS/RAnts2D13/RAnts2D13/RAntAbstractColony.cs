@@ -371,7 +371,7 @@ namespace RAntsPluginInterface.RAntSystem
             for (int j = 0; j < NumberOfAnts; j++)
                 for (int i = 0; i < NumberOfAnts; i++)
                 {
-                    if (Values[i] < Values[j])
+                    if (Values[i] > Values[j])
                     {
                         Temp = Values[i];
                         Values[i] = Values[j];
