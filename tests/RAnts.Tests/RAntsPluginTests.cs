@@ -200,6 +200,20 @@ namespace RAnts.Tests
                 Assert.Equal(1 / Colony.BestPathValue, Graph.getTau(Best.GetElement(i), Best.GetElement((i + 1) % Best.CurrentStep)), 9);
         }
 
+        [Fact]
+        public void InitCircleKeepsTheNodesOnTheScreen()
+        {
+            RAntAbstractVisualiseGraph Graph = new RAntAbstractVisualiseGraph(50);
+
+            Graph.InitCircle();
+
+            foreach (Kord Node in Graph.GetPath())
+            {
+                Assert.InRange(Node.X, 0, 1);
+                Assert.InRange(Node.Y, 0, 1);
+            }
+        }
+
         private static void SetValues(RAntAbstractColonyCluster Cluster, double[] Values)
         {
             Cluster.ResetBestPath();

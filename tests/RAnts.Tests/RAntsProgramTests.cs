@@ -245,6 +245,20 @@ namespace RAnts.Tests
         }
 
         [Fact]
+        public void InitCircleKeepsTheNodesOnTheScreen()
+        {
+            RAntAbstractVisualiseGraph Graph = new RAntAbstractVisualiseGraph(50);
+
+            Graph.InitCircle();
+
+            foreach (Kord Node in Graph.GetPath())
+            {
+                Assert.InRange(Node.X, 0, 1);
+                Assert.InRange(Node.Y, 0, 1);
+            }
+        }
+
+        [Fact]
         public void UseMinMaxClampsPheromone()
         {
             RAntTspGraph Tsp = new RAntTspGraph(1);

@@ -183,8 +183,8 @@ namespace RAntCommon
                     t = rand.NextDouble() * Math.PI * 2;
 
 
-                    Positions[i].X = 0.6 + Math.Cos(t)/ 2;
-                    Positions[i].Y = 0.6 + Math.Sin(t)/ 2;
+                    Positions[i].X = 0.5 + Math.Cos(t)/ 2;
+                    Positions[i].Y = 0.5 + Math.Sin(t)/ 2;
                 }  
         }
 

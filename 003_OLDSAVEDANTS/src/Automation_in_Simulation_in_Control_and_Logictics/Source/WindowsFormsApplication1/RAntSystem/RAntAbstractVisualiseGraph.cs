@@ -122,8 +122,8 @@ namespace RAntsPluginInterface.RAntSystem
 
                 tRotate = r.NextDouble() * Math.PI * 2;
 
-                Positions[tIndex].X = 0.6 + Math.Cos(tRotate) / 2;
-                Positions[tIndex].Y = 0.6 + Math.Sin(tRotate) / 2;
+                Positions[tIndex].X = 0.5 + Math.Cos(tRotate) / 2;
+                Positions[tIndex].Y = 0.5 + Math.Sin(tRotate) / 2;
             }
         }
 
