@@ -125,6 +125,9 @@ namespace RAnts.Tests
             Graph.InitRandom();
             Graph.CreateGraph();
             bool[,] Edges = new bool[Graph.Size, Graph.Size];
+            for (int i = 0; i < Graph.Size; i++)
+                for (int j = 0; j < Graph.Size; j++)
+                    Edges[i, j] = Graph.GetConnection(i, j);
             double Cheapest = double.MaxValue;
             for (int Set = 0; Set < 1 << Graph.Size; Set++)
             {
@@ -135,11 +138,8 @@ namespace RAnts.Tests
                     if ((Set >> i & 1) == 1)
                         Cost += Graph.GetNodeValue(i);
                     for (int j = 0; j < Graph.Size; j++)
-                    {
-                        Edges[i, j] = Graph.GetConnection(i, j);
                         if (Edges[i, j] && i != j && (Set >> i & 1) == 0 && (Set >> j & 1) == 0)
                             Covers = false;
-                    }
                 }
                 if (Covers)
                     Cheapest = Math.Min(Cheapest, Cost);
