@@ -68,7 +68,7 @@ namespace RAntGUI
         private System.Windows.Forms.Button buttonClusterCalcApply;
         private System.Windows.Forms.PropertyGrid propertyGridClusterCalcInfo;
         private System.Windows.Forms.MenuStrip menuMain;
-        private System.Windows.Forms.ToolStripMenuItem fsdsdfToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem saveAsToolStripMenuItem;
@@ -94,7 +94,7 @@ namespace RAntGUI
            MWVCP = 2
         }
         private RAntSelectClusterType mClusterSelector=null;
-        private RAntAbstractColonyCluster mAntClusterCluster = null;
+        private RAntAbstractColonyCluster mAntCluster = null;
         private int ActiveColony = 0;
         private RAntClusterType  mClusterType;
 
@@ -158,7 +158,7 @@ namespace RAntGUI
             this.buttonInitialize = new System.Windows.Forms.Button();
             this.timerRefreshColonyInfo = new System.Windows.Forms.Timer(this.components);
             this.menuMain = new System.Windows.Forms.MenuStrip();
-            this.fsdsdfToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -734,7 +734,7 @@ namespace RAntGUI
             // menuMain
             // 
             this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.fsdsdfToolStripMenuItem,
+            this.fileToolStripMenuItem,
             this.editToolStripMenuItem,
             this.helpToolStripMenuItem,
             this.selectToolStripMenuItem});
@@ -745,16 +745,16 @@ namespace RAntGUI
             this.menuMain.Text = "menuStrip1";
             this.menuMain.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.menuMain_ItemClicked);
             // 
-            // fsdsdfToolStripMenuItem
+            // fileToolStripMenuItem
             // 
-            this.fsdsdfToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openToolStripMenuItem,
             this.saveToolStripMenuItem,
             this.saveAsToolStripMenuItem,
             this.exitToolStripMenuItem});
-            this.fsdsdfToolStripMenuItem.Name = "fsdsdfToolStripMenuItem";
-            this.fsdsdfToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
-            this.fsdsdfToolStripMenuItem.Text = "File";
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
+            this.fileToolStripMenuItem.Text = "File";
             // 
             // openToolStripMenuItem
             // 
@@ -901,7 +901,6 @@ namespace RAntGUI
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            RAntAbstractVisualiseGraph vrag;
             return;
         }
       
@@ -919,15 +918,15 @@ namespace RAntGUI
             
 
             if (ClusterType == "MWVCP")
-             mAntClusterCluster = new RAntSystem.MCS.RAntMCSColonyCluster(1);
+             mAntCluster = new RAntSystem.MCS.RAntMCSColonyCluster(1);
 
             if (ClusterType == "TSP")
-            mAntClusterCluster = new RAntSystem.TSP.RAntTspColonyCluster(1);
+            mAntCluster = new RAntSystem.TSP.RAntTspColonyCluster(1);
 
             SetActiveColony(0);
-            mAntClusterCluster.Initialize(75);
-            mAntClusterCluster.SetPropertyGrid(ref propertyGridCluster);
-            propertyGridClusterCalcInfo.SelectedObject = mAntClusterCluster.CalculationInfo;
+            mAntCluster.Initialize(75);
+            mAntCluster.SetPropertyGrid(ref propertyGridCluster);
+            propertyGridClusterCalcInfo.SelectedObject = mAntCluster.CalculationInfo;
             SetActiveColony(0);
             return;
         }
@@ -937,9 +936,9 @@ namespace RAntGUI
             Graphics g2 = pictureBox2.CreateGraphics();
             g.Clear(Color.White);
             g2.Clear(Color.White);
-            mAntClusterCluster.Initialize(15);
-            mAntClusterCluster.SetColonyScreen(0, g, g2);
-            mAntClusterCluster.StartColonies();
+            mAntCluster.Initialize(15);
+            mAntCluster.SetColonyScreen(0, g, g2);
+            mAntCluster.StartColonies();
             
         }
 
@@ -947,8 +946,8 @@ namespace RAntGUI
 
         private void buttonIterate_Click_1(object sender, EventArgs e)
         {
-            mAntClusterCluster.StopColonies();
-            mAntClusterCluster.ResumeColonies();
+            mAntCluster.StopColonies();
+            mAntCluster.ResumeColonies();
             return;
         }
 
@@ -978,7 +977,7 @@ namespace RAntGUI
 
         private void buttonStop_Click(object sender, EventArgs e)
         {
-            mAntClusterCluster.StopColonies();
+            mAntCluster.StopColonies();
             return;
         }
         #endregion
@@ -990,16 +989,16 @@ namespace RAntGUI
  
         public void SetActiveColony(int Index)
         {
-            RAntAbstractColony tAntColony = mAntClusterCluster.GetColony(Index);
+            RAntAbstractColony tAntColony = mAntCluster.GetColony(Index);
             ActiveColony = Index;
-            mAntClusterCluster.SetPropertyGrid(Index,ref propertyGridColony, ref propertyGridParams, ref propertyGridVisulaization, ref propertyGridCalculationInfo);
+            mAntCluster.SetPropertyGrid(Index,ref propertyGridColony, ref propertyGridParams, ref propertyGridVisulaization, ref propertyGridCalculationInfo);
             Graphics g = pictureBox1.CreateGraphics();
             Graphics g2 = pictureBox2.CreateGraphics();
-            mAntClusterCluster.SetColonyScreen(Index, g, g2);
+            mAntCluster.SetColonyScreen(Index, g, g2);
         }
         public void RefreshColonyInfo()
         {
-            if(mAntClusterCluster.IsColonyActive(ActiveColony))
+            if(mAntCluster.IsColonyActive(ActiveColony))
                 propertyGridColony.Refresh();
             return;
         }
@@ -1007,9 +1006,9 @@ namespace RAntGUI
         #region Refresh Display
         private void timerRefreshColonyInfo_Tick(object sender, EventArgs e)
         {
-            if (mAntClusterCluster != null)
+            if (mAntCluster != null)
             {
-                if (mAntClusterCluster.IsColonyActive(ActiveColony))
+                if (mAntCluster.IsColonyActive(ActiveColony))
                     RefreshColonyInfo();
             }
             return;
@@ -1023,7 +1022,7 @@ namespace RAntGUI
             {
                  SetActiveColony(Convert.ToInt16(textBox1.Text));
             }
-            catch (Exception ex) { }
+            catch (Exception) { }
         }
 
         private void splitContainerView2_SplitterMoved(object sender, SplitterEventArgs e)
@@ -1057,7 +1056,7 @@ namespace RAntGUI
 
 
             string FilePath = @"c:\primeri\" +mClusterSelector.GetType(); 
-            mAntClusterCluster.SaveResults(FilePath);
+            mAntCluster.SaveResults(FilePath);
         }
 
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
@@ -1077,13 +1076,13 @@ namespace RAntGUI
             {
                 SetActiveColony(Convert.ToInt16(textBoxActiveViewColony2.Text));
             }
-            catch (Exception ex) { }
+            catch (Exception) { }
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            About ballogFiDialog = new About();
-            ballogFiDialog.ShowDialog();
+            About aboutDialog = new About();
+            aboutDialog.ShowDialog();
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1093,7 +1092,7 @@ namespace RAntGUI
 
         private void buttonRefreshScreen_Click(object sender, EventArgs e)
         {
-            mAntClusterCluster.Display();
+            mAntCluster.Display();
         }
 
         private void tabPageVisualPath_Paint(object sender, PaintEventArgs e)
@@ -1103,14 +1102,14 @@ namespace RAntGUI
 
         private void button1_Click(object sender, EventArgs e)
         {
-            mAntClusterCluster.Test();
-            mAntClusterCluster.Display();
+            mAntCluster.Test();
+            mAntCluster.Display();
         }
 
         private void buttonClusterCalcApply_Click(object sender, EventArgs e)
         {
-            mAntClusterCluster.SetSelection(comboBoxClusterSelect.Text);
-            mAntClusterCluster.SetCalcualtionForSelection();
+            mAntCluster.SetSelection(comboBoxClusterSelect.Text);
+            mAntCluster.SetCalcualtionForSelection();
         }
 
         private void buttonVisualisationApply_Click(object sender, EventArgs e)
@@ -1120,7 +1119,7 @@ namespace RAntGUI
 
         private void buttonClusterUpdate_Click(object sender, EventArgs e)
         {
-            mAntClusterCluster.GetBestPath();
+            mAntCluster.GetBestPath();
             propertyGridCluster.Refresh();
         }
 
