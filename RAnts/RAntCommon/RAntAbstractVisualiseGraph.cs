@@ -147,8 +147,7 @@ namespace RAntCommon
         public virtual void InitRandom()
         {
             System.Random rand;
-            bool test1 = (PositionRandomSeed == -1);
-            if (test1)
+            if (PositionRandomSeed == -1)
             {
                 rand = new System.Random();
             }
@@ -168,8 +167,6 @@ namespace RAntCommon
        
         public virtual void  InitCircle()
         {
-            double mStep;
-            mStep = Math.PI * 2 / Size;
             System.Random rand = new System.Random();
 
             for (int i = 0; i < Size; i++)

@@ -31,16 +31,15 @@ namespace RAntSystem
 
         public virtual int GetNextStepExploration()
         {
-            mPath.GetCurrentElement();
             CalculatePosibilities(mPath.GetCurrentElement());
             BestIndex = mFreeGraphNodes[0];
             double value = mRand.NextDouble();
             BestIndex = mNumberOfFreeNodes - 1;
-            for (int buf = 0; buf < mNumberOfFreeNodes; buf++)
+            for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                if (value <= mFreeGraphNodesPosibility[buf])
+                if (value <= mFreeGraphNodesPosibility[i])
                 {
-                    BestIndex = buf;
+                    BestIndex = i;
                     break;
                 }
             }
@@ -51,13 +50,13 @@ namespace RAntSystem
         public virtual int GetNextStepHeuristic()
         {
             double value, temp, tempTau;
-            int buf = mPath.GetCurrentElement();
+            int CurrentElement = mPath.GetCurrentElement();
             BestIndex = 0;
             value = -1;
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                temp = Math.Pow(mGraph.getHeuristic(buf, mFreeGraphNodes[i]), mParams.Alfa);
-                tempTau = Math.Pow(mGraph.getTau(buf, mFreeGraphNodes[i]), mParams.Beta);
+                temp = Math.Pow(mGraph.getHeuristic(CurrentElement, mFreeGraphNodes[i]), mParams.Alfa);
+                tempTau = Math.Pow(mGraph.getTau(CurrentElement, mFreeGraphNodes[i]), mParams.Beta);
                 if (temp*tempTau > value)
                 {
                     BestIndex = i;

@@ -328,7 +328,7 @@ namespace RAntSystem
         public void RankAntUpdatePheromone()
         {
             int[] list = new int[NumberOfAnts];
-            double EvaporationPom;
+            int IndexTemp;
             double[] listFnk = new double[NumberOfAnts];
             double TEMP;
             for (int H = 0; H < NumberOfAnts; H++)
@@ -346,13 +346,12 @@ namespace RAntSystem
                         TEMP = listFnk[I];
                         listFnk[I] = listFnk[H];
                         listFnk[H] = TEMP;
-                        EvaporationPom = list[I];
+                        IndexTemp = list[I];
                         list[I] = list[H];
-                        list[H] = (int) EvaporationPom;
+                        list[H] = IndexTemp;
                     }
                 }
             }
-            double Comulative = (CalculationInfo.RankBasedMax) * (CalculationInfo.RankBasedMax + 1) / 2;
             for (int H = 0; H < CalculationInfo.RankBasedMax; H++)
             {
                 mGraph.RefreshTau(mAnts[list[H]].GetPath(), 1 / listFnk[H]*((double) (CalculationInfo.RankBasedMax - H) /

@@ -105,8 +105,7 @@ namespace RAntSystem
 
         public virtual double setDelta(int r, int s, double value)
         {
-            double By;
-            return mDelta[r, s] = By = value;
+            return mDelta[r, s] = value;
         }
 
         public virtual double getTau(int r, int s)

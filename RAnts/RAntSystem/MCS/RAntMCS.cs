@@ -25,7 +25,7 @@ namespace RAntSystem.MCS
 
         public override void CalculatePosibilities(int TestIndex)
         {
-            double MinValue = 0;
+            double Sum = 0;
 
             double h;
             double t;
@@ -38,14 +38,14 @@ namespace RAntSystem.MCS
             {
                 h = Math.Pow(mGraph.getHeuristic(TestIndex, mFreeGraphNodes[i]), mParams.Alfa);
                 t = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[i]), mParams.Beta);
-                MinValue = MinValue + t * h;
+                Sum = Sum + t * h;
 
-                mFreeGraphNodesPosibility[i] = MinValue;
+                mFreeGraphNodesPosibility[i] = Sum;
             }
 
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                mFreeGraphNodesPosibility[i] = mFreeGraphNodesPosibility[i] / MinValue;
+                mFreeGraphNodesPosibility[i] = mFreeGraphNodesPosibility[i] / Sum;
             }
         }
 

@@ -77,37 +77,37 @@ namespace RAntSystem.MCS
         }
         private void DestroyMaxResidue(RAntMCSGraphPath Path, double Koef)
         {
-            RAntMCSGraphPath mPath = new RAntMCSGraphPath(mGraph.Size);
-            mPath.SetConnections((RAntMCSGraph)mGraph);
+            RAntMCSGraphPath tPath = new RAntMCSGraphPath(mGraph.Size);
+            tPath.SetConnections((RAntMCSGraph)mGraph);
             double uaValue;
-            double mUnCoveredExploration; 
-            double mBestExploration = 0.0;
-            int mDestroyedNode=0;
+            double tNodeValue; 
+            double tBestExploration = 0.0;
+            int tDestroyedNode=0;
             for (int i = 0; i < Path.CurrentStep; i++)
             {
-                mPath.Reset();
-                mPath.ClearCovered();
+                tPath.Reset();
+                tPath.ClearCovered();
                 for (int j = 0; j < Path.CurrentStep; j++)
                     if (i != j)
-                        mPath.AddPoint(Path.GetElement(j));
-                uaValue = mPath.NumberOfUnCovered();
-                mUnCoveredExploration = ((RAntMCSVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
+                        tPath.AddPoint(Path.GetElement(j));
+                uaValue = tPath.NumberOfUnCovered();
+                tNodeValue = ((RAntMCSVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue != 0.0)
-                    uaValue *= (mUnCoveredExploration / uaValue);
+                    uaValue *= (tNodeValue / uaValue);
                 else
                     uaValue = double.MaxValue;
-                if (uaValue > mBestExploration)
+                if (uaValue > tBestExploration)
                 {
-                    mBestExploration = uaValue;
-                    mDestroyedNode = Path.GetElement(i);
+                    tBestExploration = uaValue;
+                    tDestroyedNode = Path.GetElement(i);
                 }
             }
-            ((RAntMCSGraph)mGraph).MultTau(mDestroyedNode, Koef);
+            ((RAntMCSGraph)mGraph).MultTau(tDestroyedNode, Koef);
         }
         private void DestroyMinQuality(RAntMCSGraphPath Path, double Koef)
         {
-            RAntMCSGraphPath mPath = new RAntMCSGraphPath(mGraph.Size);
-            mPath.SetConnections((RAntMCSGraph)mGraph);
+            RAntMCSGraphPath tPath = new RAntMCSGraphPath(mGraph.Size);
+            tPath.SetConnections((RAntMCSGraph)mGraph);
             double uaValue;
             double[] Qualities;
             int[] Nodes;
@@ -118,13 +118,13 @@ namespace RAntSystem.MCS
             Qualities = new double[mGraph.Size];
             for (int i = 0; i < Path.CurrentStep; i++) // obliczanie jakości poszczególnych punktów
             {
-                mPath.Reset();
-                mPath.ClearCovered();
+                tPath.Reset();
+                tPath.ClearCovered();
                
                 for (int j = 0; j < Path.CurrentStep; j++)
                     if (i != j)
-                        mPath.AddPoint(Path.GetElement(j));
-                uaValue = mPath.NumberOfUnCovered();
+                        tPath.AddPoint(Path.GetElement(j));
+                uaValue = tPath.NumberOfUnCovered();
                 Residue = ((RAntMCSVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue > 0.0)
                     uaValue = Residue / uaValue;
@@ -157,8 +157,8 @@ namespace RAntSystem.MCS
         }
         private void DestroyMinQualityPair(RAntMCSGraphPath Path, double Koef)
         {
-            RAntMCSGraphPath mPath = new RAntMCSGraphPath(mGraph.Size);
-            mPath.SetConnections((RAntMCSGraph)mGraph);
+            RAntMCSGraphPath tPath = new RAntMCSGraphPath(mGraph.Size);
+            tPath.SetConnections((RAntMCSGraph)mGraph);
             double uaValue;
             double[] Qualities;
             double t;
@@ -169,12 +169,12 @@ namespace RAntSystem.MCS
             Qualities = new double[mGraph.Size];
             for (int i = 0; i < Path.CurrentStep; i++) // obliczanie jakości poszczególnych punktów
             {
-                mPath.Reset();
-                mPath.ClearCovered();
+                tPath.Reset();
+                tPath.ClearCovered();
                 for (int j = 0; j < Path.CurrentStep; j++)
                     if (i != j)
-                        mPath.AddPoint(Path.GetElement(j));
-                uaValue = mPath.NumberOfUnCovered();
+                        tPath.AddPoint(Path.GetElement(j));
+                uaValue = tPath.NumberOfUnCovered();
                 t = ((RAntMCSVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue > 0.0)
                     uaValue = t * uaValue;
@@ -206,19 +206,16 @@ namespace RAntSystem.MCS
         }
         public override void GuessQualitySolution()
         {
-            double oldKoef = mParams.Exploration;
-            oldKoef = mParams.Exploration;
+            double tExploration = mParams.Exploration;
             mParams.Exploration = 0;
             mAnts[0].StartIteration();
             do ; while(mAnts[0].Move());
-            double NewEvapLocal;
             double t = mAnts[0].CalculatePathValue();
             mHeuristicPathValue = t;
             mBestPath.Copy(mAnts[0].GetPath());
             mBestPathValue = mAnts[0].CalculatePathValue();
-            NewEvapLocal = ((RAntMCS)mAnts[0]).CalculateNodeValue();
-            mParams.EvaporationLocalConst = NewEvapLocal;
-            mParams.Exploration = oldKoef;
+            mParams.EvaporationLocalConst = ((RAntMCS)mAnts[0]).CalculateNodeValue();
+            mParams.Exploration = tExploration;
             mGraph.SetInitTau(1/t);
             mGraph.SetTauMin(1.0 / (t * mGraph.Size * mGraph.Size));
             mGraph.SetTauMax(1.0 / (t * (1 - mParams.EvaporationGlobal)));

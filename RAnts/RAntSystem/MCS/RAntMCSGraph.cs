@@ -101,15 +101,15 @@ namespace RAntSystem.MCS
 
         public override void RefreshTau(RAntAbstractGraphPath A, double DeltaTau, double P)
         {
-            double nTau;
+            double OldTau;
             int CurrentPos;
 
 
             for (int Step = 0; Step < A.CurrentStep; Step++)
             {
                 CurrentPos = A.GetElement(Step);
-                nTau = TauCover[CurrentPos];
-                TauCover[CurrentPos] = nTau * (1 - P) + P * DeltaTau;
+                OldTau = TauCover[CurrentPos];
+                TauCover[CurrentPos] = OldTau * (1 - P) + P * DeltaTau;
             }
         }
 

@@ -53,7 +53,6 @@ namespace RAntSystem.MCS
         public RAntMCSVisualiseGraph(int nSize)
             : base(nSize)
         {
-            System.Random rand = new System.Random(1);
             mWeightRandomSeed = -1;
             Density = 3;
             NewData();
@@ -101,8 +100,8 @@ namespace RAntSystem.MCS
                 NodeUsed[LastNode] = true;
                 double MinDist = double.MaxValue;
                 double Dist;
-                int MInStep;
-                MInStep = i;
+                int MinIndex;
+                MinIndex = i;
 
 
                 for (int k = 0; k < Size; k++)
@@ -113,14 +112,14 @@ namespace RAntSystem.MCS
                         if (MinDist >= Dist)
                         {
                             MinDist = Dist;
-                            MInStep = k;
+                            MinIndex = k;
                         }
                     }
                 }
-                NodeUsed[MInStep] = true;
+                NodeUsed[MinIndex] = true;
 
-                Connections[LastNode, MInStep] = Connections[MInStep, LastNode] = true;
-                LastNode = MInStep;
+                Connections[LastNode, MinIndex] = Connections[MinIndex, LastNode] = true;
+                LastNode = MinIndex;
                
             }
 
@@ -173,8 +172,6 @@ namespace RAntSystem.MCS
             string tString;
            
             System.Drawing.Font FirstFont = new System.Drawing.Font("Arial", 20);
-            System.Drawing.SolidBrush FirstBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
-            PointF TextPoint = new PointF(150, 150);
 
 
             StringBrush = new SolidBrush(Color.Black);
@@ -251,8 +248,8 @@ namespace RAntSystem.MCS
                     for (int j = 0; j < Size; j++)
                     {
                         if (this.Connections[CurrentElement, j])
-                            if (Width != 8) tGraphics.FillEllipse(RingBrush, (float)(Positions[j].X * ScreenX - 18), (float)(Positions[j].Y * ScreenY - 18), (float)32, (float)32);
-                            else tGraphics.DrawEllipse(RingPen, (float)(Positions[j].X * ScreenX - 18), (float)(Positions[j].Y * ScreenY - 18), (float)32, (float)32);
+                            if (Width != 8) tGraphics.FillEllipse(RingBrush, (float)(Positions[j].X * ScreenX - 18), (float)(Positions[j].Y * ScreenY - 18), 32, 32);
+                            else tGraphics.DrawEllipse(RingPen, (float)(Positions[j].X * ScreenX - 18), (float)(Positions[j].Y * ScreenY - 18), 32, 32);
                     }
 
                 }
@@ -260,8 +257,8 @@ namespace RAntSystem.MCS
                 for (int i = 0; i < Path.CurrentStep; i++)
                 {
 
-                    if (Width != 8) tGraphics.FillEllipse(WayPointBrush, (float)(Positions[Path.GetElement(i)].X * ScreenX - 8), (float)(Positions[Path.GetElement(i)].Y * ScreenY - 8), (float)16, (float)16);
-                    else tGraphics.DrawEllipse(WayPointPen, (float)(Positions[Path.GetElement(i)].X * ScreenX - 30), (float)(Positions[Path.GetElement(i)].Y * ScreenY - 30), (float)60, (float)60);
+                    if (Width != 8) tGraphics.FillEllipse(WayPointBrush, (float)(Positions[Path.GetElement(i)].X * ScreenX - 8), (float)(Positions[Path.GetElement(i)].Y * ScreenY - 8), 16, 16);
+                    else tGraphics.DrawEllipse(WayPointPen, (float)(Positions[Path.GetElement(i)].X * ScreenX - 30), (float)(Positions[Path.GetElement(i)].Y * ScreenY - 30), 60, 60);
                 }
 
                 tGraphics.Dispose();
@@ -281,20 +278,14 @@ namespace RAntSystem.MCS
 
         public override void  ShowPheromoneTrail(RAntAbstractGraph Trail, Color color)
         {
-            System.Drawing.Pen FirstPen;
             string tString;
             System.Drawing.Graphics tGraphics = System.Drawing.Graphics.FromImage(mBitMap);
-
-
-            System.Drawing.SolidBrush FirstBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
 
 
             RAntMCSGraph MCSGraphData = (RAntMCSGraph)Trail;
 
             SolidBrush StringBrush1 = new SolidBrush(Color.Red);
 
-
-            FirstPen = new Pen(color, 3);
 
             System.Drawing.Font FirstFont = new System.Drawing.Font("Arial", 20);
             if (MCSGraphData != null)

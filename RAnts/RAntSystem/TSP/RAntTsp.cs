@@ -10,19 +10,19 @@ namespace RAntSystem.TSP
 
         public override void CalculatePosibilities(int TestIndex)
         {
-            double valueAlfa = 0;
-            double NewValue;
-            double PosibilityValue;
+            double Sum = 0;
+            double Heuristic;
+            double Tau;
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                NewValue = Math.Pow(mGraph.getHeuristic(TestIndex, mFreeGraphNodes[i]), mParams.Alfa);
-                PosibilityValue = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[i]), mParams.Beta);
-                valueAlfa += PosibilityValue*NewValue;
-                mFreeGraphNodesPosibility[i] = valueAlfa;
+                Heuristic = Math.Pow(mGraph.getHeuristic(TestIndex, mFreeGraphNodes[i]), mParams.Alfa);
+                Tau = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[i]), mParams.Beta);
+                Sum += Tau*Heuristic;
+                mFreeGraphNodesPosibility[i] = Sum;
             }
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                mFreeGraphNodesPosibility[i] = mFreeGraphNodesPosibility[i]/valueAlfa;
+                mFreeGraphNodesPosibility[i] = mFreeGraphNodesPosibility[i]/Sum;
             }
         }
 

@@ -33,10 +33,7 @@ namespace RAntSystem.TSP
 
         public override double ComparePaths(RAntAbstractGraphPath A, RAntAbstractGraphPath B)
         {
-            double valueA = A.Value;
-            double valueB = B.Value;
-
-            return valueA - valueB;
+            return A.Value - B.Value;
         }
 
         public override void Initialize1(int GraphSize)
@@ -112,7 +109,7 @@ namespace RAntSystem.TSP
 
         public void DestroyLongEdges(RAntAbstractGraphPath DestroyPath, double koef)
         {
-            int index1A;
+            int IndexTemp;
             int hoodEdges1;
             int hoodEdges2;
             double DeltaTemp;
@@ -131,9 +128,9 @@ namespace RAntSystem.TSP
                 {
                     if (DeltaList[index1] > DeltaList[index2])
                     {
-                        index1A = List[index2];
+                        IndexTemp = List[index2];
                         List[index2] = List[index1];
-                        List[index1] = index1A;
+                        List[index1] = IndexTemp;
                         DeltaTemp = DeltaList[index2];
                         DeltaList[index2] = DeltaList[index1];
                         DeltaList[index1] = DeltaTemp;
@@ -167,8 +164,7 @@ namespace RAntSystem.TSP
 
         public override void GuessQualitySolution()
         {
-            double ExplovationSave = mParams.Exploration;
-            ExplovationSave = mParams.Exploration;
+            double ExplorationSave = mParams.Exploration;
             mParams.Exploration = 0.0;
             do
             {
@@ -177,7 +173,7 @@ namespace RAntSystem.TSP
             mGraph.ResetTau(1.0/Value);
             mParams.EvaporationLocalConst =
                 1.0/(Value*mAnts[0].GetPath().CurrentStep);
-            mParams.Exploration = ExplovationSave;
+            mParams.Exploration = ExplorationSave;
             mGraph.SetInitTau(1.0/Value);
         }
 

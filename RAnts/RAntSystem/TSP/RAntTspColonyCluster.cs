@@ -27,7 +27,7 @@ namespace RAntSystem.TSP
             {
                 mColonies[i] = new RAntTspColony(DefaultNumberOfAnts);
                 mColonies[i].Name = Convert.ToString(i);
-                if (i < (int)((NumberOfColonies + 1) / 2))
+                if (i < (NumberOfColonies + 1) / 2)
                     mColonies[i].UsePeheromoneCorrection = true;
                 else
                     mColonies[i].UsePeheromoneCorrection = false;

@@ -28,7 +28,7 @@ namespace RAntSystem.TSP
 			{
 				for(int j = 0; j < Init.Length; j++)
 				{
-					setDelta(i, j, Kord.Distance((Kord)Init[i], (Kord)Init[j]));
+					setDelta(i, j, Kord.Distance(Init[i], Init[j]));
 					setTau(i, j, InitTau);
 				}
 			}
