@@ -85,7 +85,6 @@ namespace RAntsPluginInterface.RAntSystem
 
         public virtual int GetNextStepExploration()
         {
-            int BestMove = mPath.GetCurrentElement();
             //find posibilities
             CalculatePosibilities(mPath.GetCurrentElement());
             //find next
@@ -108,14 +107,14 @@ namespace RAntsPluginInterface.RAntSystem
             //find next;
             double MaxCurrent, CalculatedTau, CalculatedHeuristic, Calculated;
             //start indx = current index
-            int BestMove = mPath.GetCurrentElement();
+            int CurrentElement = mPath.GetCurrentElement();
             //find best move
             BestIndex = 0;
             MaxCurrent = -1.0;
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                CalculatedHeuristic = Math.Pow(mGraph.getHeuristic(BestMove, mFreeGraphNodes[i]), mParams.Alfa);
-                CalculatedTau = Math.Pow(mGraph.getTau(BestMove, mFreeGraphNodes[i]), mParams.Beta);
+                CalculatedHeuristic = Math.Pow(mGraph.getHeuristic(CurrentElement, mFreeGraphNodes[i]), mParams.Alfa);
+                CalculatedTau = Math.Pow(mGraph.getTau(CurrentElement, mFreeGraphNodes[i]), mParams.Beta);
 
                 Calculated = CalculatedTau * CalculatedHeuristic;
                 if (Calculated > MaxCurrent)

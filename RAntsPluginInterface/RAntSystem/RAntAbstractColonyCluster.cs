@@ -372,17 +372,17 @@ namespace RAntsPluginInterface.RAntSystem
             
             Directory.CreateDirectory(DirectoryName);
 
-            String Name = (DirectoryName + "rezultati.txt");
+            String FileName = (DirectoryName + "rezultati.txt");
 
-            StreamWriter sw = new StreamWriter(Name);
+            StreamWriter sw = new StreamWriter(FileName);
 
             SaveResults(sw);
 
             sw.Close();
 
-            Name = DirectoryName + "Test";
+            FileName = DirectoryName + "Test";
 
-            SaveCalculationsSteps(Name);
+            SaveCalculationsSteps(FileName);
         }
 
         public void SaveCalculationsSteps(String nDirectoryName)
@@ -579,9 +579,6 @@ namespace RAntsPluginInterface.RAntSystem
         {
             GetBestPath();
 
-            RAntAbstractGraphPath tPath;
-            double tTau;
-
             for (int a = 0; a < mNumberOfColonies; a++)
             {
                 int Next = ((a + 1) % mNumberOfColonies);
@@ -597,7 +594,7 @@ namespace RAntsPluginInterface.RAntSystem
         {
             GetBestPath();
 
-            double tTau;
+            double tPathValue;
             RAntAbstractGraphPath tPath;
 
             int Next;
@@ -606,13 +603,13 @@ namespace RAntsPluginInterface.RAntSystem
             {
                 Next = ((a+1) % mNumberOfColonies);
                 tPath = mColonies[a].BestPath;
-                tTau = mColonies[a].BestPathValue;
+                tPathValue = mColonies[a].BestPathValue;
 
                 mColonies[a].SetBestGraphPath(mColonies[Next].BestPath);
                 mColonies[a].BestPathValue = mColonies[Next].BestPathValue;
 
                 mColonies[Next].SetBestGraphPath(tPath);
-                mColonies[Next].BestPathValue = tTau;
+                mColonies[Next].BestPathValue = tPathValue;
             }
         }
 

@@ -105,9 +105,7 @@ namespace RAntsPluginInterface.RAntSystem
 
         public virtual double setDelta(int r, int s, double value)
         {
-            double returnValue = mDelta[r, s] = value;
-
-            return returnValue;
+            return mDelta[r, s] = value;
         }
 
         public virtual double getTau(int r, int s)

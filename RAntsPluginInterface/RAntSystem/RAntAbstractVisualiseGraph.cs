@@ -110,7 +110,6 @@ namespace RAntsPluginInterface.RAntSystem
 
         public virtual void InitCircle()
         {
-            double tPie = Math.PI * 2 / Size;
             Random r = new Random();
 
             double tRotate;
@@ -186,7 +185,7 @@ namespace RAntsPluginInterface.RAntSystem
             Font drawFont = new Font("Arial", 16);
             SolidBrush drawBrush = new SolidBrush(Color.Black);
 
-            PointF drawPoint = new PointF((float)(150), (float)(150));
+            PointF drawPoint = new PointF(150, 150);
 
             myScreen.DrawString(Name, drawFont, drawBrush, drawPoint);
 
