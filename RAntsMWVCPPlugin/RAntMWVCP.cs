@@ -24,19 +24,19 @@ namespace RAntsMWVCPPlugin
 
         public override void CalculatePosibilities(int TestIndex)
         {
-            double nSum = 0;
-            double mHeuristics, mTau;
+            double Sum = 0;
+            double Heuristics, Tau;
             for (int i = 0; i < mNumberOfFreeNodes; i++)
             {
-                mHeuristics = Math.Pow(mGraph.getHeuristic(TestIndex, mFreeGraphNodes[i]), mParams.Alfa);
-                mTau = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[i]), mParams.Beta);
+                Heuristics = Math.Pow(mGraph.getHeuristic(TestIndex, mFreeGraphNodes[i]), mParams.Alfa);
+                Tau = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[i]), mParams.Beta);
 
-                nSum += mTau*mHeuristics;
+                Sum += Tau*Heuristics;
 
-                mFreeGraphNodesPosibility[i] = nSum;
+                mFreeGraphNodesPosibility[i] = Sum;
             }
             for (int i = 0; i < mNumberOfFreeNodes; i++)
-                mFreeGraphNodesPosibility[i] = mFreeGraphNodesPosibility[i] / nSum;
+                mFreeGraphNodesPosibility[i] = mFreeGraphNodesPosibility[i] / Sum;
         }
 
 
@@ -58,9 +58,9 @@ namespace RAntsMWVCPPlugin
 
             if (mPath.CurrentStep > 1)
             {
-                int li = mPath.GetCurrentElement();
-                int lh = mPath.GetElement(mPath.CurrentStep - 2);
-                mGraph.RefreshTauPoint(lh, li, mParams.EvaporationLocal, mGraph.GetInitTau());
+                int CurrentElement = mPath.GetCurrentElement();
+                int PreviousElement = mPath.GetElement(mPath.CurrentStep - 2);
+                mGraph.RefreshTauPoint(PreviousElement, CurrentElement, mParams.EvaporationLocal, mGraph.GetInitTau());
             }
             return 1;
         }
@@ -71,9 +71,9 @@ namespace RAntsMWVCPPlugin
 
         public override int PathFoundUpdateRule()
         {
-            double BestPathValue = CalculatePathValue();
-            if (BestPathValue > 0)
-                mGraph.RefreshTau(mPath, 1 / BestPathValue, mParams.EvaporationGlobal);
+            double PathValue = CalculatePathValue();
+            if (PathValue > 0)
+                mGraph.RefreshTau(mPath, 1 / PathValue, mParams.EvaporationGlobal);
             return 1;
         }
 

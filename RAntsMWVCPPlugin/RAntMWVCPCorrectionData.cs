@@ -41,7 +41,6 @@ namespace RAntsMWVCPPlugin
          }
         public override double GetSuspicion(int Index)
         {
-            double Susp = mCorrectionCoefficients[Index];
             mCorrectionCoefficients[Index] *= mLooseSuspicionCoef;
             return mCorrectionCoefficients[Index];
         }

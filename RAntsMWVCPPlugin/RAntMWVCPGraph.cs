@@ -90,15 +90,15 @@ namespace RAntsMWVCPPlugin
             : base(A.Size)
         {
             InitObjects();
-            RAntMWVCPVisualiseGraph RAntMWVCP = (RAntMWVCPVisualiseGraph)A;
-            CreateFromKordList(RAntMWVCP.GetPath());
+            RAntMWVCPVisualiseGraph MWVCPVisualise = (RAntMWVCPVisualiseGraph)A;
+            CreateFromKordList(MWVCPVisualise.GetPath());
             for (int i = 0; i < A.Size; i++)
             {
-                NodeCost[i] = RAntMWVCP.GetNodeValue(i);
+                NodeCost[i] = MWVCPVisualise.GetNodeValue(i);
                 for (int j = 0; j < A.Size; j++)
                 {
-                    Connections[i, j] = RAntMWVCP.GetConnection(i, j);
-                    OriginalConnections[i, j] = RAntMWVCP.GetConnection(i, j);
+                    Connections[i, j] = MWVCPVisualise.GetConnection(i, j);
+                    OriginalConnections[i, j] = MWVCPVisualise.GetConnection(i, j);
 
                 }
             }
@@ -106,14 +106,13 @@ namespace RAntsMWVCPPlugin
 
         public override void RefreshTau(RAntAbstractGraphPath A, double DeltaTau, double P)
         {
-            double TempTau = 0;
-            double Vzorec;
-            int s, ua;
+            double OldTau;
+            int s;
             for (int j = 0; j < A.CurrentStep; j++)
             {
                 s = A.GetElement(j);
-                Vzorec = TauCover[s];
-                TauCover[s] = (Vzorec) * (1 - P) + P * DeltaTau;
+                OldTau = TauCover[s];
+                TauCover[s] = OldTau * (1 - P) + P * DeltaTau;
             }
         }
 

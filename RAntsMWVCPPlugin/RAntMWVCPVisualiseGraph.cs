@@ -55,7 +55,6 @@ namespace RAntsMWVCPPlugin
 
             double tDistance;
             int MinIndex;
-            int OldIndex;
             if (WeightRandomSeed == -1)
                 rand = new Random();
             else
@@ -76,7 +75,7 @@ namespace RAntsMWVCPPlugin
                 Influence[i] = false;
             i = 0;
 
-            // Vytv${aacute}${rcaron}en${iacute} minim${aacute}ln${iacute} cesty
+            // Vytváření minimální cesty
             for (int k = 0; k < Size - 1; k++)
             {
                 Influence[i] = true;
@@ -103,7 +102,7 @@ namespace RAntsMWVCPPlugin
 
 
             }
-            // Vytvor node s limitovan${yacute}m maxim${aacute}ln${iacute}m po${ccaron}tem hran
+            // Vytvor node s limitovaným maximálním počtem hran
             for (i = 0; i < Size; i++)
             {
                 CurrentConnections = 0;
@@ -119,7 +118,7 @@ namespace RAntsMWVCPPlugin
                 }
             }
 
-            // sp${ocirc}${ccaron}itej hrany
+            // spôčitej hrany
             CurrentConnections = 0;
             for (i = 0; i < Size; i++)
                 for (j = i + 1; j < Size; j++)
@@ -144,8 +143,6 @@ namespace RAntsMWVCPPlugin
             base.DisplayNode(index, tGraphics);
             SolidBrush nBrush;
             Font drawFont = new Font("Arial", 20);
-            SolidBrush drawBrush = new SolidBrush(Color.Black);
-            PointF drawPoint = new PointF(150.0F, 150.0F);
             nBrush = new SolidBrush(Color.Black);
             string drawString = NodeValues[index].ToString();
             tGraphics.DrawString(drawString, drawFont,nBrush,(float) (Positions[index].X * ScreenX - drawFont.Size / 2), (float) (Positions[index].Y * ScreenY - drawFont.Size / 2));
@@ -246,14 +243,11 @@ namespace RAntsMWVCPPlugin
 
         public override void ShowPheromoneTrail(RAntAbstractGraph Trail, Color color)
         {
-            Pen nPen;
             Graphics nGraphics = Graphics.FromImage(mBitMap);
             string drawString;
-            SolidBrush drawBrush = new SolidBrush(Color.Black);
             RAntMWVCPGraph Graph = (RAntMWVCPGraph)Trail;
 
             SolidBrush nBrushRed = new SolidBrush(Color.Red);
-            nPen = new Pen(color, 3);
             Font drawFont = new Font("Arial", 20);
             int i;
             if (Graph != null)
@@ -323,7 +317,7 @@ namespace RAntsMWVCPPlugin
             }
             if (startIndex >= Size)
                 return;
-            // Mo${zcaron}nost 1 - pole nen${iacute} pokryta
+            // Možnost 1 - pole není pokryta
             {
                 PoleNodeCover = new bool[Size, Size];
                 PoleNodeNotCovered = NotCovered;
@@ -331,7 +325,7 @@ namespace RAntsMWVCPPlugin
                 CalculateOptimalPath(startIndex+1, PoleNodeCover, PoleNodeNotCovered, Sum);
             }
 
-            // Mo${zcaron}nost 2 - Pole je pokryta
+            // Možnost 2 - Pole je pokryta
             {
                 FirstNodeCover = new bool[Size, Size];
                 FirstNodeNotCovered = NotCovered;
