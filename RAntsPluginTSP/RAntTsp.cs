@@ -12,13 +12,13 @@ namespace RAntsPluginTSP
             double Probability = 0;
 
             double eta;
-            double rau;
+            double tau;
 
             for (int I = 0; I < mNumberOfFreeNodes; I++)
             {
                 eta = Math.Pow(mGraph.getHeuristic(TestIndex, mFreeGraphNodes[I]), mParams.Alfa);
-                rau = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[I]), mParams.Beta);
-                Probability += rau * eta;
+                tau = Math.Pow(mGraph.getTau(TestIndex, mFreeGraphNodes[I]), mParams.Beta);
+                Probability += tau * eta;
                 mFreeGraphNodesPosibility[I] = Probability;
             }
 

@@ -41,11 +41,7 @@ namespace RAntsPluginTSP
 
         public override double ComparePaths(RAntAbstractGraphPath A, RAntAbstractGraphPath B)
         {
-            double valuea;
-            double valueb;
-            valuea = A.Value;
-            valueb = B.Value;
-            return valuea - valueb;
+            return A.Value - B.Value;
         }
 
         public override void Initialize1(int GraphSize)
@@ -198,7 +194,6 @@ namespace RAntsPluginTSP
         {
             double tmpExploration;
             tmpExploration = mParams.Exploration;
-            tmpExploration = mParams.Exploration;
             mParams.Exploration = 0;
 
             while (mAnts[0].Move()) ;
@@ -214,7 +209,7 @@ namespace RAntsPluginTSP
         }
         #endregion
 
-        #region FViualisation methods
+        #region Visualisation methods
 
         public override void CopyVisualisation(RAntAbstractVisualiseGraph nVisualise)
         {

@@ -4,7 +4,7 @@ using RAntsPluginInterface.RAntSystem;
 namespace RAntsTSPPlugin
 {
 	/// <summary>
-	/// Summary description for RAntColony.
+	/// Summary description for RAntTspColony.
 	/// </summary>
 	internal class RAntTspColony : RAntAbstractColony
 	{
@@ -44,10 +44,7 @@ namespace RAntsTSPPlugin
 		/// <returns></returns>
 		public override double ComparePaths( RAntAbstractGraphPath A, RAntAbstractGraphPath B)
 		{
-			double a,b;
-			a=A.Value;
-			b=B.Value;
-			return (a-b);
+			return A.Value-B.Value;
 		}
 
 		#region initilization
@@ -58,7 +55,7 @@ namespace RAntsTSPPlugin
 		{
 			base.Initialize1 (GraphSize);
 			mVisualiser.InitRandom();
-			mGraph=(RAntTspGraph)new RAntTspGraph(1);
+			mGraph=new RAntTspGraph(1);
 			mGraph.CreateFromKordList(mVisualiser.GetPath());
 			SetGraph (mGraph);
 			mBestPath=new RAntAbstractGraphPath (mVisualiser.Size);
@@ -167,7 +164,7 @@ namespace RAntsTSPPlugin
 			}
 			System.Random r=new Random();
 			int k;
-			for (int i=0;i<(int)(mBestPath.CurrentStep/7);i++)
+			for (int i=0;i<mBestPath.CurrentStep/7;i++)
 			{
 				k=r.Next(i+4);
 				if (k<3)
@@ -192,7 +189,6 @@ namespace RAntsTSPPlugin
 		{
   			double Exploration=mParams.Exploration;
 			double ConstValue;
-			Exploration=mParams.Exploration;
 			mParams.Exploration=0;
 			do
 			{

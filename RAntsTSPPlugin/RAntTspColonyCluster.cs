@@ -5,7 +5,7 @@ using  RAntsPluginInterface.RAntSystem;
 namespace RAntsTSPPlugin
 {
 	/// <summary>
-	/// Summary description for RAnColonyCluster.
+	/// Summary description for RAntTspColonyCluster.
 	/// </summary>
 	internal class RAntTspColonyCluster : RAntAbstractColonyCluster
 	{

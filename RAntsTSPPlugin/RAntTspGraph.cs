@@ -4,7 +4,7 @@ using RAntsPluginInterface.RAntSystem;
 namespace RAntsTSPPlugin
 {
 	/// <summary>
-	/// Summary description for RAntGraph.
+	/// Summary description for RAntTspGraph.
 	/// </summary>
 	internal class RAntTspGraph:RAntAbstractGraph
 	{
