@@ -51,7 +51,7 @@ namespace RAntGUI
             this.buttonCancel.TabIndex = 1;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.UseVisualStyleBackColor = true;
-            this.buttonCancel.Click += new System.EventHandler(this.button1_Click);
+            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             //
             // buttonOK
             //

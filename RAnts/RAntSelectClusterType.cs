@@ -12,7 +12,7 @@ namespace RAntGUI
             comboBoxClusterType.SelectedText = "MWVCP";
             comboBoxClusterType.SelectedItem = "TSP";
         }
-        public string GetType()
+        public string GetClusterType()
         {
             return (string)comboBoxClusterType.SelectedItem;
         }
@@ -21,7 +21,7 @@ namespace RAntGUI
             comboBoxClusterType.Items.Add("MWVCP");
             comboBoxClusterType.Items.Add("TSP");
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonCancel_Click(object sender, EventArgs e)
         {
 
         }

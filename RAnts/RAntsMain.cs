@@ -77,7 +77,7 @@ namespace RAntGUI
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.Button buttonRefreshScreen;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonTest;
         private System.Windows.Forms.SplitContainer splitContainerVisualisation;
         private System.Windows.Forms.PropertyGrid propertyGridVisulaization;
         private System.Windows.Forms.Button buttonClusterUpdate;
@@ -150,7 +150,7 @@ namespace RAntGUI
             this.Graph = new System.Windows.Forms.TabPage();
             this.PanelStartTop = new System.Windows.Forms.Panel();
             this.buttonClusterUpdate = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonTest = new System.Windows.Forms.Button();
             this.buttonRefreshScreen = new System.Windows.Forms.Button();
             this.buttonSaveResults = new System.Windows.Forms.Button();
             this.buttonStop = new System.Windows.Forms.Button();
@@ -642,7 +642,7 @@ namespace RAntGUI
             // PanelStartTop
             // 
             this.PanelStartTop.Controls.Add(this.buttonClusterUpdate);
-            this.PanelStartTop.Controls.Add(this.button1);
+            this.PanelStartTop.Controls.Add(this.buttonTest);
             this.PanelStartTop.Controls.Add(this.buttonRefreshScreen);
             this.PanelStartTop.Controls.Add(this.buttonSaveResults);
             this.PanelStartTop.Controls.Add(this.buttonStop);
@@ -665,15 +665,15 @@ namespace RAntGUI
             this.buttonClusterUpdate.UseVisualStyleBackColor = true;
             this.buttonClusterUpdate.Click += new System.EventHandler(this.buttonClusterUpdate_Click);
             // 
-            // button1
+            // buttonTest
             // 
-            this.button1.Location = new System.Drawing.Point(29, 48);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(137, 26);
-            this.button1.TabIndex = 5;
-            this.button1.Text = "Test";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonTest.Location = new System.Drawing.Point(29, 48);
+            this.buttonTest.Name = "buttonTest";
+            this.buttonTest.Size = new System.Drawing.Size(137, 26);
+            this.buttonTest.TabIndex = 5;
+            this.buttonTest.Text = "Test";
+            this.buttonTest.UseVisualStyleBackColor = true;
+            this.buttonTest.Click += new System.EventHandler(this.buttonTest_Click);
             // 
             // buttonRefreshScreen
             // 
@@ -886,7 +886,7 @@ namespace RAntGUI
             InitializeComponent();
             MessageBox.Show("Inicijalizovao Komponente");
             InitializeClusterSelector();
-            InitializationColony(mClusterSelector.GetType());
+            InitializationColony(mClusterSelector.GetClusterType());
              
             MessageBox.Show("Inicijalizovao KoLonije");
 
@@ -1055,7 +1055,7 @@ namespace RAntGUI
         {
 
 
-            string FilePath = @"c:\primeri\" +mClusterSelector.GetType(); 
+            string FilePath = @"c:\primeri\" +mClusterSelector.GetClusterType(); 
             mAntCluster.SaveResults(FilePath);
         }
 
@@ -1100,7 +1100,7 @@ namespace RAntGUI
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonTest_Click(object sender, EventArgs e)
         {
             mAntCluster.Test();
             mAntCluster.Display();
@@ -1128,7 +1128,7 @@ namespace RAntGUI
         {
             if(mClusterSelector.ShowDialog()== DialogResult.OK)
             {
-                InitializationColony(mClusterSelector.GetType());
+                InitializationColony(mClusterSelector.GetClusterType());
             }
         }
         }
