@@ -9,7 +9,7 @@ using RAntCommon;
 namespace RAntSystem
 {
     /// <summary>
-    ///コロニー abstract of ant colony
+    /// abstract of ant colony
     /// </summary>
     internal abstract class RAntAbstractColony
     {
