@@ -51,7 +51,7 @@ namespace RAntsMWVCPPlugin
 
             int i, CurrentConnections, j, rj;
             bool[] Influence;
-            double tMinDontance;
+            double tMinDistance;
 
             double tDistance;
             int MinIndex;
@@ -79,16 +79,16 @@ namespace RAntsMWVCPPlugin
             for (int k = 0; k < Size - 1; k++)
             {
                 Influence[i] = true;
-                tMinDontance = Double.MaxValue;
+                tMinDistance = Double.MaxValue;
                 MinIndex = k;
                 for (j = 0; j < Size; j++)
                 {
                     if (!Influence[j])
                     {
                         tDistance = Kord.Distance(Positions[i], Positions[j]);
-                        if (tMinDontance >= tDistance)
+                        if (tMinDistance >= tDistance)
                         {
-                            tMinDontance = tDistance;
+                            tMinDistance = tDistance;
 
                             MinIndex = j;
                         }
