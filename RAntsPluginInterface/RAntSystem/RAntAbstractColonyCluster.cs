@@ -374,11 +374,10 @@ namespace RAntsPluginInterface.RAntSystem
 
             String FileName = (DirectoryName + "rezultati.txt");
 
-            StreamWriter sw = new StreamWriter(FileName);
-
-            SaveResults(sw);
-
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(FileName))
+            {
+                SaveResults(sw);
+            }
 
             FileName = DirectoryName + "Test";
 
@@ -441,6 +440,7 @@ namespace RAntsPluginInterface.RAntSystem
                     else if ((BestCorrectionValue == mColonies[ColonyIndex].BestPathValue) && (BestCorrectionInteraction > mColonies[ColonyIndex].BestPathIteration))
                     {
                         BestCorrectionInteraction = mColonies[ColonyIndex].BestPathIteration;
+                        BestCorrectionIndex = ColonyIndex;
                     }
 
                     BestPathCorrectionAvarage += mColonies[ColonyIndex].BestPathValue;
@@ -457,6 +457,7 @@ namespace RAntsPluginInterface.RAntSystem
                     else if ((BestNoCorrectionValue == mColonies[ColonyIndex].BestPathValue) && (BestNoCorrectionInteraction > mColonies[ColonyIndex].BestPathIteration))
                     {
                         BestNoCorrectionInteraction = mColonies[ColonyIndex].BestPathIteration;
+                        BestNoCorrectionIndex = ColonyIndex;
                     }
 
                     BestPathNoCorrectionAvarage += mColonies[ColonyIndex].BestPathValue;

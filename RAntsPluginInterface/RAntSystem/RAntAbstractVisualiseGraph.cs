@@ -62,6 +62,8 @@ namespace RAntsPluginInterface.RAntSystem
 
         public void CreateBitmap()
         {
+            if (mBitMap != null)
+                mBitMap.Dispose();
             mBitMap = new Bitmap(ScreenX, ScreenY);
         }
 
@@ -161,6 +163,7 @@ namespace RAntsPluginInterface.RAntSystem
             }
 
             myScreen.Dispose();
+            myPen.Dispose();
         }
 
         public virtual void ShowPheromoneTrail(RAntAbstractGraph Trail, Color color)
@@ -175,6 +178,7 @@ namespace RAntsPluginInterface.RAntSystem
 
             myScreen.DrawLine(myPen, (float)(Positions[IndexA].X * ScreenX), (float)(Positions[IndexA].Y * ScreenY),
                                                 (float)(Positions[IndexB].X * ScreenX), (float)(Positions[IndexB].Y * ScreenY));
+            myScreen.Dispose();
             myPen.Dispose();
         }
 
@@ -235,6 +239,7 @@ namespace RAntsPluginInterface.RAntSystem
             mScreenX = nVisualise.mScreenX;
             mScreenY = nVisualise.mScreenY;
             mSize = nVisualise.Size;
+            CreateBitmap();
         }
 
         public void ShowIteration(Graphics nScreen)
