@@ -41,7 +41,6 @@ namespace RAntsMWVCPPlugin
          }
         public override double GetSuspicion(int Index)
         {
-            mCorrectionCoefficients[Index] *= mLooseSuspicionCoef;
             return mCorrectionCoefficients[Index];
         }
 

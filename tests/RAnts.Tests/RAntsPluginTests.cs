@@ -265,23 +265,23 @@ namespace RAnts.Tests
         }
 
         [Fact]
-        public void CorrectionDataLosesSuspicionEachTimeItIsAsked()
+        public void CorrectionDataLosesSuspicionOnlyWhenTold()
         {
             RAntAbstractCorrectionData Plugin = new RAntMWVCPCorrectionData(3);
             global::RAntSystem.MCS.RAntMCSCorrectionData Program = new global::RAntSystem.MCS.RAntMCSCorrectionData(3);
 
-            Assert.Equal(0.9, Plugin.GetSuspicion(1), 9);
-            Assert.Equal(0.9, Program.GetSuspicion(1), 9);
+            Assert.Equal(1.0, Plugin.GetSuspicion(1), 9);
+            Assert.Equal(1.0, Program.GetSuspicion(1), 9);
             Plugin.LooseSuspision(1);
             Program.LooseSuspision(1);
-            Assert.Equal(0.9 * 0.9 * 0.9, Plugin.GetSuspicion(1), 9);
-            Assert.Equal(0.9 * 0.9 * 0.9, Program.GetSuspicion(1), 9);
-            Assert.Equal(0.9, Plugin.GetSuspicion(0), 9);
-            Assert.Equal(0.9, Program.GetSuspicion(0), 9);
-            Plugin.ResetSuspision();
-            Program.ResetSuspision();
             Assert.Equal(0.9, Plugin.GetSuspicion(1), 9);
             Assert.Equal(0.9, Program.GetSuspicion(1), 9);
+            Assert.Equal(1.0, Plugin.GetSuspicion(0), 9);
+            Assert.Equal(1.0, Program.GetSuspicion(0), 9);
+            Plugin.ResetSuspision();
+            Program.ResetSuspision();
+            Assert.Equal(1.0, Plugin.GetSuspicion(1), 9);
+            Assert.Equal(1.0, Program.GetSuspicion(1), 9);
         }
 
         [Fact]

@@ -36,7 +36,6 @@ namespace RAntSystem.MCS
         }
         public override double GetSuspicion(int Index)
         {
-            mCorrectionCoefficients[Index] *= mLooseSuspicionCoef;
             return mCorrectionCoefficients[Index];
         }
         public override void ResetSuspision()
