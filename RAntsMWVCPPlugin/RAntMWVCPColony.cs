@@ -105,7 +105,7 @@ namespace RAntsMWVCPPlugin
                 uaValue = UnCoveredWithout(Path, tPath, i);
                 tNodeValue = ((RAntMWVCPVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue != 0.0)
-                    uaValue *= (tNodeValue / uaValue);
+                    uaValue = tNodeValue / uaValue;
                 else
                     uaValue = double.MaxValue;
                 if (uaValue > tBestExploration)

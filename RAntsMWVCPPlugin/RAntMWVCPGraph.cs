@@ -126,8 +126,8 @@ namespace RAntsMWVCPPlugin
                 NodeCost[i] = ((RAntMWVCPGraph)nGraph).GetNodeCost(i);
                 for (int j = 0; j < nGraph.Size; j++)
                 {
-                    OriginalConnections[i, j] = ((RAntMWVCPGraph)nGraph).GetConnection(i, j);
-                    Connections[i, j] = OriginalConnections[i, j];
+                    OriginalConnections[i, j] = ((RAntMWVCPGraph)nGraph).GetOriginalConnection(i, j);
+                    Connections[i, j] = ((RAntMWVCPGraph)nGraph).GetConnection(i, j);
                 }
 
             }

@@ -146,6 +146,8 @@ namespace RAntsMWVCPPlugin
             nBrush = new SolidBrush(Color.Black);
             string drawString = NodeValues[index].ToString();
             tGraphics.DrawString(drawString, drawFont,nBrush,(float) (Positions[index].X * ScreenX - drawFont.Size / 2), (float) (Positions[index].Y * ScreenY - drawFont.Size / 2));
+            drawFont.Dispose();
+            nBrush.Dispose();
         }
         public override void Visulalise()
         {
@@ -161,6 +163,8 @@ namespace RAntsMWVCPPlugin
                 }
 
 
+            nGraphics.Dispose();
+            nPen.Dispose();
             base.Visulalise();
         }
 
@@ -227,8 +231,12 @@ namespace RAntsMWVCPPlugin
                             60);
 
                 }
-                nGraphics.Dispose();
+                nBrush.Dispose();
+                nNodeBrush.Dispose();
             }
+            nGraphics.Dispose();
+            nPen.Dispose();
+            nOtherPen.Dispose();
         }
 
         public double GetNodeValue(int i)
@@ -258,6 +266,9 @@ namespace RAntsMWVCPPlugin
                     nGraphics.DrawString(drawString, drawFont, nBrushRed, (float)(Positions[i].X * ScreenX - drawFont.Size / 2), (float)(Positions[i].Y * ScreenY - drawFont.Size / 2));
                 }
             }
+            nGraphics.Dispose();
+            nBrushRed.Dispose();
+            drawFont.Dispose();
         }
 
 
