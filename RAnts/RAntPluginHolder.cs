@@ -54,29 +54,34 @@ namespace RAntGUI
 
 			System.IO.Directory.SetCurrentDirectory(PluginDir);
 			
-			string PluginName;
-
-			//along all files suche nach Plugins:
-			DirectoryInfo pluginDirInfo = new DirectoryInfo(PluginDir);
-
-			FileInfo[] pluginDirFiles = pluginDirInfo.GetFiles("RAnts*Plugin.dll");
-			
-			ObjectHandle Handle;
-
-			foreach(FileInfo f in pluginDirFiles)
+			try
 			{
-				PluginName = f.Name;
-				PluginName = PluginName.Remove(PluginName.Length - 4);
-				Handle = Activator.CreateInstanceFrom(
-					f.Name,
-					PluginName + ".PluginInfo");
+				string PluginName;
 
-				IPluginInfo Plugin = Handle.Unwrap() as IPluginInfo;
+				//along all files suche nach Plugins:
+				DirectoryInfo pluginDirInfo = new DirectoryInfo(PluginDir);
 
-				AddPlugin(new RAntPlugin(Plugin.Name, Plugin));
+				FileInfo[] pluginDirFiles = pluginDirInfo.GetFiles("RAnts*Plugin.dll");
+			
+				ObjectHandle Handle;
+
+				foreach(FileInfo f in pluginDirFiles)
+				{
+					PluginName = f.Name;
+					PluginName = PluginName.Remove(PluginName.Length - 4);
+					Handle = Activator.CreateInstanceFrom(
+						f.Name,
+						PluginName + ".PluginInfo");
+
+					IPluginInfo Plugin = Handle.Unwrap() as IPluginInfo;
+
+					AddPlugin(new RAntPlugin(Plugin.Name, Plugin));
+				}
 			}
-
-			System.IO.Directory.SetCurrentDirectory(CurDir);
+			finally
+			{
+				System.IO.Directory.SetCurrentDirectory(CurDir);
+			}
 		}
 
 		public void AddPlugin(RAntPlugin nPlugin)

@@ -957,6 +957,7 @@ namespace RAntGUI
         {
             propertyGridVisulaization.Refresh();
             Graphics gr1 = pictureBox1.CreateGraphics();
+            gr1.Dispose();
           
             
             return;
@@ -1128,6 +1129,7 @@ namespace RAntGUI
         {
             if(mClusterSelector.ShowDialog()== DialogResult.OK)
             {
+                mAntCluster.StopColonies();
                 InitializationColony(mClusterSelector.GetClusterType());
             }
         }

@@ -96,6 +96,8 @@ namespace RAntCommon
 
         public  void CreateBitmap()
         {
+            if (mBitMap != null)
+                mBitMap.Dispose();
             mBitMap = new Bitmap(ScreenX, ScreenY);
         }
 
@@ -229,6 +231,7 @@ namespace RAntCommon
                 }
             }
             tGraphics.Dispose();
+            FirstPen.Dispose();
         
         
         }
@@ -248,6 +251,7 @@ namespace RAntCommon
             FirstPen = new Pen(color, Width);
 
             tGraphics.DrawLine(FirstPen, (float)(Positions[IndexA].X * ScreenX), (float)(Positions[IndexA].Y * ScreenY), (float)(Positions[IndexB].X * ScreenX), (float)(Positions[IndexB].Y * ScreenY)); 
+            tGraphics.Dispose();
             FirstPen.Dispose();
 
         } 
@@ -305,6 +309,7 @@ namespace RAntCommon
             this.mScreenX = nVisualise.mScreenX;
             this.mScreenY = nVisualise.mScreenY;
             this.mSize = nVisualise.Size;
+            CreateBitmap();
             
         }
       

@@ -268,7 +268,7 @@ namespace RAntSystem
 
         public void StartColony(int index)
         {
-            if (mThreads[index].IsAlive)
+            if (!mThreads[index].IsAlive)
                 mThreads[index].Start();
         }
         
@@ -298,9 +298,10 @@ namespace RAntSystem
             Directory.CreateDirectory(DirectoryName);
             
             string FileName = DirectoryName + "rezultati.txt";
-            StreamWriter sw = new StreamWriter(FileName);
-            SaveResults(sw);
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(FileName))
+            {
+                SaveResults(sw);
+            }
 
             FileName = DirectoryName + "Test";
             SaveCalculationsSteps(FileName);
@@ -356,7 +357,10 @@ namespace RAntSystem
                     else if (BestPathSumCorrection == mColonies[i].BestPathValue)
                     {
                         if(BestPathSumCorrectionIterration > mColonies[i].BestPathIteration)
+                        {
                             BestPathSumCorrectionIterration = mColonies[i].BestPathIteration;
+                            BestPathSumCorrectionBestColony = i;
+                        }
                     }
         
                     AverageBestPathSum += mColonies[i].BestPathValue;
@@ -373,7 +377,10 @@ namespace RAntSystem
                     else if (BestPathSumCorrectionNoCorrection == mColonies[i].BestPathValue)
                     {
                         if (BestPathSumCorrectionIterrationNoCorrection > mColonies[i].BestPathIteration)
+                        {
                             BestPathSumCorrectionIterrationNoCorrection = mColonies[i].BestPathIteration;
+                            BestPathSumCorrectionBestColonyNoCorrection = i;
+                        }
                     }
                     AverageBestPathSumNoCorrection += mColonies[i].BestPathValue;
                     BestPathCounterNoCorrection++;

@@ -93,7 +93,7 @@ namespace RAntSystem.MCS
                 uaValue = tPath.NumberOfUnCovered();
                 tNodeValue = ((RAntMCSVisualiseGraph)mVisualiser).GetNodeValue(Path.GetElement(i));
                 if (uaValue != 0.0)
-                    uaValue *= (tNodeValue / uaValue);
+                    uaValue = tNodeValue / uaValue;
                 else
                     uaValue = double.MaxValue;
                 if (uaValue > tBestExploration)

@@ -123,8 +123,8 @@ namespace RAntSystem.MCS
                 NodeCost[i] = ((RAntMCSGraph)nGraph).GetNodeCost(i);
                 for (int j = 0; j < ((RAntMCSGraph)nGraph).Size; j++)
                 {
-                    OriginalConnections[i, j] = ((RAntMCSGraph)nGraph).GetConnection(i, j);
-                    Connections[i, j] = OriginalConnections[i, j];
+                    OriginalConnections[i, j] = ((RAntMCSGraph)nGraph).GetOriginalConnection(i, j);
+                    Connections[i, j] = ((RAntMCSGraph)nGraph).GetConnection(i, j);
                 }
             }
         }

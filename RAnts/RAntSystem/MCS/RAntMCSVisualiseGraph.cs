@@ -177,6 +177,8 @@ namespace RAntSystem.MCS
             StringBrush = new SolidBrush(Color.Black);
             tString = NodeValues[index].ToString();
             tGraphics.DrawString(tString, FirstFont, StringBrush, (float)(Positions[index].X * ScreenX - FirstFont.Size / 2), (float)(Positions[index].Y * ScreenY - FirstFont.Size / 2));
+            FirstFont.Dispose();
+            StringBrush.Dispose();
             
         }
 
@@ -201,6 +203,8 @@ namespace RAntSystem.MCS
 
                 }
             }
+            tGraphics.Dispose();
+            FirstPen.Dispose();
             base.Visulalise();
         }
 
@@ -261,9 +265,13 @@ namespace RAntSystem.MCS
                     else tGraphics.DrawEllipse(WayPointPen, (float)(Positions[Path.GetElement(i)].X * ScreenX - 30), (float)(Positions[Path.GetElement(i)].Y * ScreenY - 30), 60, 60);
                 }
 
-                tGraphics.Dispose();
+                WayPointBrush.Dispose();
+                RingBrush.Dispose();
 
             }
+            tGraphics.Dispose();
+            WayPointPen.Dispose();
+            RingPen.Dispose();
         }
 
         public double GetNodeValue(int i)
@@ -298,6 +306,9 @@ namespace RAntSystem.MCS
                 }
             }
  
+            tGraphics.Dispose();
+            StringBrush1.Dispose();
+            FirstFont.Dispose();
         } 
 
     

@@ -52,6 +52,8 @@ namespace RAntSystem.TSP
 						}
 					}
 			}
+			gr.Dispose();
+			p.Dispose();
 
 		}
 		
