@@ -50,6 +50,8 @@ namespace RAntsPluginTSP
                     }
                 }
             }
+            g.Dispose();
+            TrailPen.Dispose();
         }
 
         #endregion
