@@ -34,6 +34,8 @@ namespace RAntsTSPPlugin
 					}
 				}
 			}
+			gr.Dispose();
+			pen.Dispose();
 		}
 	}
 }
